@@ -7,7 +7,8 @@ using System.Collections.Generic;
 public class MapController : MonoBehaviour {
 
     /// <summary>
-    /// These bounds are never updated, so they always stay 0.
+    /// change_tile widens these bounds to cover every tile it is given; the vacuum padding is not
+    /// counted.
     /// </summary>
     private int minX = 0;
     private int minY = 0;
@@ -127,6 +128,10 @@ public class MapController : MonoBehaviour {
     /// </summary>
     public void change_tile(Tile newTile)
     {
+        minX = Mathf.Min(minX, newTile.x);
+        minY = Mathf.Min(minY, newTile.y);
+        maxX = Mathf.Max(maxX, newTile.x);
+        maxY = Mathf.Max(maxY, newTile.y);
         if (change_tile_check_existing(newTile))
         {
             update_tile(newTile);
