@@ -111,8 +111,8 @@ public class MapController : MonoBehaviour {
         tile_set_furniture(true, 1, 1);
 
 
-        // Runs after StorageController.Start only if Unity calls that Start first; otherwise its
-        // canvas reference is still null.
+        // StorageController found its canvas in Awake, which Unity calls on every object before any
+        // Start.
         thisStorageController.changeAmount(2, StorageController.type.dirt);
         thisStorageController.changeAmount(15, StorageController.type.wood);
         thisStorageController.changeAmount(5, StorageController.type.saplings);
@@ -411,7 +411,8 @@ public class MapController : MonoBehaviour {
     }
 
     /// <summary>
-    /// The current tile's material is changed in place and the incoming Tile object is discarded.
+    /// The current tile's material and walkable flag are changed in place and the incoming Tile
+    /// object is discarded.
     /// </summary>
     private void update_tile(Tile changeTile)
     {
@@ -424,6 +425,7 @@ public class MapController : MonoBehaviour {
         Tile tile_left = mapTiles.Find(tempTile => tempTile.x - 1 == changeTile.x && tempTile.y == changeTile.y);
 
         tile_curTile.material = changeTile.material;
+        tile_curTile.walkable = changeTile.walkable;
         change_tile_sprite(tile_curTile);
         if (tile_left != null)
         {

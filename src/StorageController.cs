@@ -19,7 +19,7 @@ public class StorageController : MonoBehaviour {
     private int dirt = 0;
 
 	// Use this for initialization
-	void Start () {
+	void Awake () {
         // Shows zero for every count until a later changeAmount call.
         thisCanvasController = GameObject.FindObjectOfType<CanvasController>();
         thisCanvasController.UpdateText(wood.ToString(), CanvasController.TextField.wood);

@@ -25,7 +25,8 @@ public class Tile {
     private bool hasFurniture = false;
 
     /// <summary>
-    /// Walkable is set here from the material only, so changing material later leaves it stale.
+    /// Walkable is set here from the material; MapController.update_tile takes it over along with a
+    /// new material.
     /// </summary>
     public Tile(int x, int y, material_list material)
     {

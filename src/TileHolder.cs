@@ -76,13 +76,14 @@ public class TileHolder : MonoBehaviour {
 
 
 
+        // Glass moves to the Roof sorting layer; any other material is drawn on the layer a new tile
+        // gets.
+        thisRenderer.sortingLayerName = emptyTile.GetComponent<SpriteRenderer>().sortingLayerName;
         if (thisTile.material == Tile.material_list.glass)
         {
             Color newColor = thisRenderer.color;
             newColor.a = 0.2f;
             thisRenderer.color = newColor;
-            // Glass moves to the Roof sorting layer and never leaves it, even after the material
-            // changes.
             thisRenderer.sortingLayerName = "Roof";
         }
         else if (thisTile.material == Tile.material_list.vacuum)

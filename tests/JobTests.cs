@@ -96,6 +96,21 @@ public class JobTests
     }
 
     [Fact]
+    public void ATileChangedToGlassAndBackLeavesTheRoofLayerAndTakesTheNewWalkable()
+    {
+        Play();
+        MapController map = GameObject.FindObjectOfType<MapController>();
+        Tile tile = new Tile(20, 20, Tile.material_list.wood);
+        map.change_tile(tile);
+        map.change_tile(new Tile(20, 20, Tile.material_list.glass));
+        Assert.Equal(("Roof", true), (Renderer("tile_20_20").sortingLayerName, tile.walkable));
+
+        map.change_tile(new Tile(20, 20, Tile.material_list.stone));
+        SpriteRenderer prefab = GameObject.FindObjectOfType<TileHolder>().emptyTile.GetComponent<SpriteRenderer>();
+        Assert.Equal((prefab.sortingLayerName, false), (Renderer("tile_20_20").sortingLayerName, tile.walkable));
+    }
+
+    [Fact]
     public void TileIndexFollowsTheMatchingNeighbours()
     {
         Play();
