@@ -117,11 +117,11 @@ public class JobTests
         MapController map = GameObject.FindObjectOfType<MapController>();
         // By shape, with bits 1 up, 2 right, 4 left, 8 down: only left and right matching gives 10.
         int[] expected = { 15, 12, 13, 7, 11, 6, 10, 3, 14, 9, 8, 4, 5, 2, 1, 0 };
+        int[][] sides = { new[] { 0, 1 }, new[] { 1, 0 }, new[] { -1, 0 }, new[] { 0, -1 } };
         for (int shape = 0; shape < 16; shape++)
         {
             int x = 30 + 4 * shape;
             map.change_tile(new Tile(x, 30, Tile.material_list.metal));
-            int[][] sides = { new[] { 0, 1 }, new[] { 1, 0 }, new[] { -1, 0 }, new[] { 0, -1 } };
             for (int side = 0; side < 4; side++)
             {
                 if ((shape & (1 << side)) != 0)
