@@ -417,31 +417,29 @@ public class MapController : MonoBehaviour {
     private void update_tile(Tile changeTile)
     {
         Tile tile_curTile = mapTiles.Find(tempTile => tempTile.x == changeTile.x && tempTile.y == changeTile.y);
-        // The names are swapped here: tile_up holds the cell below and tile_right the cell to the
-        // left. All four get refreshed, so the result is the same.
-        Tile tile_up = mapTiles.Find(tempTile => tempTile.x == changeTile.x && tempTile.y + 1 == changeTile.y);
-        Tile tile_right = mapTiles.Find(tempTile => tempTile.x + 1 == changeTile.x && tempTile.y == changeTile.y);
-        Tile tile_down = mapTiles.Find(tempTile => tempTile.x == changeTile.x && tempTile.y - 1 == changeTile.y);
-        Tile tile_left = mapTiles.Find(tempTile => tempTile.x - 1 == changeTile.x && tempTile.y == changeTile.y);
+        Tile tile_down = mapTiles.Find(tempTile => tempTile.x == changeTile.x && tempTile.y + 1 == changeTile.y);
+        Tile tile_left = mapTiles.Find(tempTile => tempTile.x + 1 == changeTile.x && tempTile.y == changeTile.y);
+        Tile tile_up = mapTiles.Find(tempTile => tempTile.x == changeTile.x && tempTile.y - 1 == changeTile.y);
+        Tile tile_right = mapTiles.Find(tempTile => tempTile.x - 1 == changeTile.x && tempTile.y == changeTile.y);
 
         tile_curTile.material = changeTile.material;
         tile_curTile.walkable = changeTile.walkable;
         change_tile_sprite(tile_curTile);
-        if (tile_left != null)
-        {
-            change_tile_sprite(tile_left);
-        }
         if (tile_right != null)
         {
             change_tile_sprite(tile_right);
         }
-        if (tile_up != null)
+        if (tile_left != null)
         {
-            change_tile_sprite(tile_up);
+            change_tile_sprite(tile_left);
         }
         if (tile_down != null)
         {
             change_tile_sprite(tile_down);
+        }
+        if (tile_up != null)
+        {
+            change_tile_sprite(tile_up);
         }
     }
 
