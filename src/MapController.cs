@@ -214,7 +214,7 @@ public class MapController : MonoBehaviour {
         }
 
         // Index encodes which sides connect: 15 none, 0 all four, 1 to 4 missing one side, 5 to 10
-        // missing two, 11 to 14 missing three. Example: only left and right matching gives 9.
+        // missing two, 11 to 14 missing three. Example: only left and right matching gives 10.
         int tileIndex;
         // Branch order matters; each test assumes the earlier ones failed.
         if (!up && !right && !left && !down) // 15
